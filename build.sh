@@ -11,4 +11,5 @@ if ! command -v mono >/dev/null 2>&1; then
     $SUDO apt-get install -y --no-install-recommends mono-devel
 fi
 
-dotnet test
+dotnet build
+dotnet test --no-build
