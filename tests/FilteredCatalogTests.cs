@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
-using WELNEVEL.Framework.Rawe.Core;
 using Xunit;
 
 namespace WELNEVEL.Framework.Rawe.Core.Tests

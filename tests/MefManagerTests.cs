@@ -1,5 +1,4 @@
 using System;
-using WELNEVEL.Framework.Rawe.Core;
 using Xunit;
 
 namespace WELNEVEL.Framework.Rawe.Core.Tests

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows.Input;
-using WELNEVEL.Framework.Rawe.Core;
 using Xunit;
 
 namespace WELNEVEL.Framework.Rawe.Core.Tests

@@ -1,4 +1,3 @@
-using WELNEVEL.Framework.Rawe.Core;
 using Xunit;
 
 namespace WELNEVEL.Framework.Rawe.Core.Tests
