@@ -116,7 +116,7 @@ namespace WELNEVEL.Framework.Rawe.Core
             {
                 // Matches are copied with ToList before removal so the list is not modified while
                 // it is enumerated.
-                list.Where(cr => cr.Control == control).ToList().ForEach(cr => list.Remove(cr));
+                list.Where(cr => cr.Control == control).ToList().ForEach(cr => ret |= list.Remove(cr));
             }
 
             return ret;
