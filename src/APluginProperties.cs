@@ -201,7 +201,7 @@ namespace WELNEVEL.Framework.Rawe.Core
         protected void OnUpdated()
         {
             EventHandler evHand = _updatedEvent;
-            if (_updatedEvent != null)
+            if (evHand != null)
             {
                 evHand(this, null);
             }
