@@ -70,7 +70,7 @@ namespace WELNEVEL.Framework.Rawe.Core
             {
                 if (path != null)
                 {
-                    Assembly asm = Assembly.LoadFrom(path);
+                    Assembly.LoadFrom(path);
                 }
                 else
                 {
